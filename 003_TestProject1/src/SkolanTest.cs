@@ -1,0 +1,57 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using Skolan;
+
+namespace TestProject1
+{
+    [TestClass()]
+    public class SkolanTest
+    {
+        [TestMethod()]
+        public void StartRunsUntilExitTest()
+        {
+            using (Process skolan = Process.Start(new ProcessStartInfo("mono", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Skolan.exe")) { UseShellExecute = false }))
+            {
+                Assert.IsFalse(skolan.WaitForExit(3000), "Skolan ended with no Exit");
+                skolan.Kill();
+            }
+        }
+
+        [TestMethod()]
+        [Timeout(20000)]
+        public void TrayExitEndsMessageLoopTest()
+        {
+            Checker checker = Checker.GetCheckerObject();
+            Assert.AreSame(checker, Checker.GetCheckerObject());
+            NotifyIcon trayIcon = typeof(Checker).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                .Select(f => f.GetValue(checker)).OfType<NotifyIcon>().Single();
+            Assert.IsTrue(trayIcon.Visible);
+
+            EventHandler clickExit = null;
+            clickExit = (sender, e) =>
+            {
+                Application.Idle -= clickExit;
+                trayIcon.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Exit").PerformClick();
+            };
+            Application.Idle += clickExit;
+            // Returns only once Exit has called Application.Exit.
+            Application.Run();
+            Assert.IsFalse(trayIcon.Visible);
+        }
+
+        [TestMethod()]
+        public void UnhandledExceptionIsWrittenTest()
+        {
+            File.Delete("unhandled.txt");
+            MethodInfo handler = typeof(Checker).Assembly.GetType("Skolan.Program")
+                .GetMethod("myCurrentDomain_UnhandledException", BindingFlags.NonPublic | BindingFlags.Static);
+            handler.Invoke(null, new object[] { null, new UnhandledExceptionEventArgs(new InvalidOperationException("lost"), false) });
+            StringAssert.Contains(File.ReadAllText("unhandled.txt"), "Message: lost");
+        }
+    }
+}
