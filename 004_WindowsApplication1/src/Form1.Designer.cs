@@ -131,6 +131,9 @@ namespace WindowsApplication1
             TextBox3.Name = "TextBox3";
             TextBox3.Size = new Size(366, 190);
             TextBox3.TabIndex = 14;
+            // Mono gives a TextBox a built-in ContextMenu that would show before the strip.
+            TextBox3.ContextMenu = null;
+            TextBox3.ContextMenuStrip = ContextMenuStrip1;
             // 
             // Form1
             // 

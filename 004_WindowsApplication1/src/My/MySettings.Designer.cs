@@ -51,7 +51,7 @@ namespace WindowsApplication1.My
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("192.168.1.67")]
+        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
         public string Server
         {
             get

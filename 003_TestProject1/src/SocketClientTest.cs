@@ -1,0 +1,99 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+using WindowsApplication1;
+using WindowsApplication1.My;
+
+namespace TestProject1
+{
+    [TestClass()]
+    public class SocketClientTest
+    {
+        private static Form1 ShownForm()
+        {
+            Form1 form = new Form1();
+            form.Show();
+            form.TextBox2.Text = "127.0.0.1";
+            return form;
+        }
+
+        [TestMethod()]
+        [Timeout(30000)]
+        public void StartShowsServerAndSavesItOnShutdownTest()
+        {
+            string shownServer = null;
+            EventHandler typeServerAndClose = null;
+            typeServerAndClose = (sender, e) =>
+            {
+                Application.Idle -= typeServerAndClose;
+                Form1 form = Application.OpenForms.OfType<Form1>().Single();
+                shownServer = form.TextBox2.Text;
+                form.TextBox2.Text = "localhost";
+                form.Close();
+            };
+            Application.Idle += typeServerAndClose;
+            MyProject.Application.Run(new string[0]);
+
+            Assert.AreEqual(MySettings.Default.Server, shownServer);
+            // A new settings object reads what was saved, as the next start does.
+            Assert.AreEqual("localhost", new MySettings().Server);
+            MySettings.Default.Server = "127.0.0.1";
+            MySettings.Default.Save();
+        }
+
+        [TestMethod()]
+        public void ConnectSendAndDisconnectTest()
+        {
+            string server = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SocketServer.exe");
+            using (Process serverProcess = Process.Start(new ProcessStartInfo("mono", server) { UseShellExecute = false, RedirectStandardOutput = true }))
+            using (Form1 form = ShownForm())
+            {
+                try
+                {
+                    serverProcess.StandardOutput.ReadLine(); // "Listening on ..."
+                    form.Button2.PerformClick();
+                    Assert.AreEqual("Socket Client - Connected", form.Text);
+                    foreach (string message in new[] { "first", "second é" })
+                    {
+                        form.TextBox1.Text = message;
+                        form.Button1.PerformClick();
+                        StringAssert.Contains(form.TextBox3.Text, "Data from Server : " + message + Environment.NewLine);
+                    }
+                    form.Button2.PerformClick();
+                    Assert.AreEqual("Socket Client", form.Text);
+                    StringAssert.EndsWith(form.TextBox3.Text, "Disconnected!" + Environment.NewLine);
+                }
+                finally
+                {
+                    serverProcess.Kill();
+                }
+            }
+        }
+
+        [TestMethod()]
+        public void ConnectWithNoServerTest()
+        {
+            using (Form1 form = ShownForm())
+            {
+                form.Button2.PerformClick();
+                StringAssert.EndsWith(form.TextBox3.Text, "Could not connect" + Environment.NewLine);
+                Assert.AreEqual("Socket Client", form.Text);
+            }
+        }
+
+        [TestMethod()]
+        public void ClearTextTest()
+        {
+            using (Form1 form = ShownForm())
+            {
+                Assert.AreSame(form.ContextMenuStrip1, form.TextBox3.ContextMenuStrip);
+                form.ToolStripMenuItem1.PerformClick();
+                Assert.AreEqual("", form.TextBox3.Text);
+            }
+        }
+    }
+}
