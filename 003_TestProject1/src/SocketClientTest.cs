@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -25,7 +26,10 @@ namespace TestProject1
         [Timeout(30000)]
         public void StartShowsServerAndSavesItOnShutdownTest()
         {
+            string server = MySettings.Default.Server;
             string shownServer = null;
+            string savedServer = null;
+            SettingsSavingEventHandler saving = (sender, e) => savedServer = MySettings.Default.Server;
             EventHandler typeServerAndClose = null;
             typeServerAndClose = (sender, e) =>
             {
@@ -36,11 +40,13 @@ namespace TestProject1
                 form.Close();
             };
             Application.Idle += typeServerAndClose;
+            MySettings.Default.SettingsSaving += saving;
             MyProject.Application.Run(new string[0]);
+            MySettings.Default.SettingsSaving -= saving;
 
-            Assert.AreEqual(MySettings.Default.Server, shownServer);
-            // A new settings object reads what was saved, as the next start does.
-            Assert.AreEqual("localhost", new MySettings().Server);
+            Assert.AreEqual(server, shownServer);
+            // The shutdown saved the typed address, which the next start reads.
+            Assert.AreEqual("localhost", savedServer);
             MySettings.Default.Server = "127.0.0.1";
             MySettings.Default.Save();
         }

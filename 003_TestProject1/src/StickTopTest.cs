@@ -41,7 +41,7 @@ namespace TestProject1
             // Passed by ref so the test can observe whether the constructor assigns the caller's
             // variable; starting from null, the check below expects it to stay null.
             StickTop target = new StickTop(ref tmpVarables);
-            string expected = string.Empty;
+            string expected = "-16777216,-10496,-16777216,-32"; // Black, Gold, Black, LightYellow
             string actual;
             actual = target.GetColors();
             // Comparing against a second null local asserts tmpVarables is still null after

@@ -35,7 +35,7 @@ namespace StickTops {
                 // This encoding must match the Encoding.Unicode reader in LoadFromFile, or the
                 // <START> check there fails.
                 byte[] encodedBytes = Encoding.Unicode.GetBytes(
-                                          FormsToString( ref Notes ) );
+                                          FormsToString() );
                 fs.Write( encodedBytes, 0, encodedBytes.Length );
                 fs.Flush();
                 fs.Dispose();
@@ -60,7 +60,7 @@ namespace StickTops {
                 // unchanged.
                 if ( RawString.IndexOf( "<START>" ) < 0 )
                     { return false; }
-                return StringToForms( RawString, ref Vars );
+                return StringToForms( RawString );
             }
             catch ( Exception ) { return false; }
         }

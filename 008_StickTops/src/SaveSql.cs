@@ -18,7 +18,7 @@ namespace StickTops
         public SaveSql()
             : base()
         {
-            Conn = new MySqlConnection("Connection Timeout=5;Server=notes-db.example;Database=notes_db;Uid=notes_user;Pwd=YOUR_DB_PASSWORD");
+            Conn = new MySqlConnection(Properties.Settings.Default.NotesServer);
         }
 
         public string Message
