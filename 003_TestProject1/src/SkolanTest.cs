@@ -9,6 +9,25 @@ using Skolan;
 
 namespace TestProject1
 {
+    static class MessageLoop
+    {
+        /// <summary>
+        /// Runs the action once, from the message loop that the test starts next. Tests that run a
+        /// message loop take no Timeout, which would move them to a thread of their own: under Mono a
+        /// loop on another thread than an earlier loop's does not end at Application.Exit.
+        /// </summary>
+        public static void Once(Action action)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                timer.Dispose();
+                action();
+            };
+            timer.Start();
+        }
+    }
+
     [TestClass()]
     public class SkolanTest
     {
@@ -23,7 +42,6 @@ namespace TestProject1
         }
 
         [TestMethod()]
-        [Timeout(20000)]
         public void TrayExitEndsMessageLoopTest()
         {
             Checker checker = Checker.GetCheckerObject();
@@ -32,13 +50,7 @@ namespace TestProject1
                 .Select(f => f.GetValue(checker)).OfType<NotifyIcon>().Single();
             Assert.IsTrue(trayIcon.Visible);
 
-            EventHandler clickExit = null;
-            clickExit = (sender, e) =>
-            {
-                Application.Idle -= clickExit;
-                trayIcon.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Exit").PerformClick();
-            };
-            Application.Idle += clickExit;
+            MessageLoop.Once(() => trayIcon.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "Exit").PerformClick());
             // Returns only once Exit has called Application.Exit.
             Application.Run();
             Assert.IsFalse(trayIcon.Visible);

@@ -23,23 +23,19 @@ namespace TestProject1
         }
 
         [TestMethod()]
-        [Timeout(30000)]
         public void StartShowsServerAndSavesItOnShutdownTest()
         {
             string server = MySettings.Default.Server;
             string shownServer = null;
             string savedServer = null;
             SettingsSavingEventHandler saving = (sender, e) => savedServer = MySettings.Default.Server;
-            EventHandler typeServerAndClose = null;
-            typeServerAndClose = (sender, e) =>
+            MessageLoop.Once(() =>
             {
-                Application.Idle -= typeServerAndClose;
                 Form1 form = Application.OpenForms.OfType<Form1>().Single();
                 shownServer = form.TextBox2.Text;
                 form.TextBox2.Text = "localhost";
                 form.Close();
-            };
-            Application.Idle += typeServerAndClose;
+            });
             MySettings.Default.SettingsSaving += saving;
             MyProject.Application.Run(new string[0]);
             MySettings.Default.SettingsSaving -= saving;
