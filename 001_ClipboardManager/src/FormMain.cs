@@ -368,7 +368,10 @@ namespace ClipboardManager
 		void PreventSelection (object sender, EventArgs e)
 		{
 			RichTextBox rtb = (RichTextBox)sender;
-			rtb.Select(0, 0);
+			// Mono raises SelectionChanged even for a selection that does not change, so an
+			// already collapsed one is left alone.
+			if (rtb.SelectionStart != 0 || rtb.SelectionLength != 0)
+				rtb.Select(0, 0);
 		}
 		
 		private void ShowDetailedClipboardItem (object sender)
