@@ -20,15 +20,13 @@ namespace TestProject1
     {
         public static void Run(Game game, Queue<Action<Form>> steps)
         {
-            EventHandler step = null;
+            Form form = (Form)typeof(Game).GetField("Form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
             // Steps run on the game's own timer, right after each Update.
-            step = (sender, e) =>
+            UpdateHook.AfterUpdate = () =>
             {
-                Form form = (Form)typeof(Game).GetField("Form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game);
                 if (steps.Count > 0)
                     steps.Dequeue()(form);
             };
-            UpdateHook.Add(game, step);
             game.Run();
             Assert.AreEqual(0, steps.Count, "the game ended before its steps");
         }
@@ -63,9 +61,8 @@ namespace TestProject1
 
     static class UpdateHook
     {
-        private static readonly Dictionary<Game, EventHandler> hooks = new Dictionary<Game, EventHandler>();
-        public static void Add(Game game, EventHandler hook) { hooks[game] = hook; }
-        public static void AfterUpdate(Game game) { hooks[game](game, EventArgs.Empty); }
+        /// <summary>The running game's step; one game runs at a time</summary>
+        public static Action AfterUpdate;
     }
 
     class ElmevoGame : Elmevo.Game1
@@ -73,7 +70,7 @@ namespace TestProject1
         protected override void Update(GameTime gameTime)
         {
             base.Update(gameTime);
-            UpdateHook.AfterUpdate(this);
+            UpdateHook.AfterUpdate();
         }
     }
 
@@ -86,7 +83,7 @@ namespace TestProject1
         {
             base.Update(gameTime);
             UpdateCount++;
-            UpdateHook.AfterUpdate(this);
+            UpdateHook.AfterUpdate();
         }
 
         protected override void Draw(GameTime gameTime)
