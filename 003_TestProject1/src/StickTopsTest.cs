@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using StickTops;
 using StickTops.Properties;
@@ -42,11 +43,21 @@ namespace TestProject1
             return form.GetNotes().Cast<StickTop>().Single();
         }
 
-        private void LogIn(string user, string password)
+        private void Click(Button button, string user, string password)
         {
             form.UserBox.Text = user;
             form.PassBox.Text = password;
-            form.LogInButton.PerformClick();
+            button.PerformClick();
+        }
+
+        private void LogIn(string user, string password)
+        {
+            Click(form.LogInButton, user, password);
+        }
+
+        private void CreateUser(string user, string password)
+        {
+            Click(form.CreateUserButton, user, password);
         }
 
         private static string NewUserName()
@@ -98,9 +109,7 @@ namespace TestProject1
         [TestMethod()]
         public void CreateUserTwiceTest()
         {
-            form.UserBox.Text = NewUserName();
-            form.PassBox.Text = "pw";
-            form.CreateUserButton.PerformClick();
+            CreateUser(NewUserName(), "pw");
             Assert.AreEqual("", form.StatusLabel.Text);
             form.CreateUserButton.PerformClick();
             Assert.AreEqual("The User does already exist", form.StatusLabel.Text);
@@ -110,9 +119,7 @@ namespace TestProject1
         public void LogInTest()
         {
             string user = NewUserName();
-            form.UserBox.Text = user;
-            form.PassBox.Text = "right";
-            form.CreateUserButton.PerformClick();
+            CreateUser(user, "right");
 
             LogIn(user, "wrong");
             Assert.AreEqual(Settings.Default.ErrPass, form.StatusLabel.Text);
@@ -153,9 +160,7 @@ namespace TestProject1
         public void SaveToServerTest()
         {
             string user = NewUserName();
-            form.UserBox.Text = user;
-            form.PassBox.Text = "pw";
-            form.CreateUserButton.PerformClick();
+            CreateUser(user, "pw");
             LogIn(user, "pw");
             OnlyNote().SetNote(new NewNote("on the server", new Size(300, 200), new Point(60, 70), Color.Black, Color.Gold, Color.Black, Color.LightYellow));
             form.SaveServerButton.PerformClick();
