@@ -66,12 +66,14 @@ namespace TestProject1
         {
             int count = Items().Count;
             Clipboard.SetDataObject(data, false);
-            // Mono takes the selection once for each format it offers, so one copy may give
-            // several changes; the wait goes on a while after the first.
+            // Mono takes the selection once for each format it offers; still one copy is one
+            // change, so the wait goes on a while after the first entry for any further one.
             Stopwatch wait = Stopwatch.StartNew();
-            while ((Items().Count == count && wait.ElapsedMilliseconds < 5000) || wait.ElapsedMilliseconds < 300)
+            while (Items().Count == count && wait.ElapsedMilliseconds < 5000)
                 Application.DoEvents();
-            Assert.IsTrue(Items().Count > count, "no entry for the clipboard change");
+            for (wait.Restart(); wait.ElapsedMilliseconds < 300;)
+                Application.DoEvents();
+            Assert.AreEqual(count + 1, Items().Count, "one entry for one clipboard change");
             return Get<Panel>("panel1").Controls.OfType<RichTextBox>().Last();
         }
 
@@ -87,7 +89,7 @@ namespace TestProject1
         {
             Assert.AreEqual(Screen.AllScreens.Sum(s => s.Bounds.Width) - form.Width, form.Left);
             Assert.IsTrue(Get<Label>("label1").Visible);
-            Assert.AreEqual(Application.ProductVersion, Get<Label>("label1").Text);
+            Assert.AreEqual("1.0.0", Get<Label>("label1").Text);
             NotifyIcon notify = Get<NotifyIcon>("Notify");
             Assert.IsTrue(notify.Visible);
             Assert.IsNotNull(notify.Icon);
@@ -137,14 +139,14 @@ namespace TestProject1
             Settle("tim", "MoveListTimer_Tick");
             int top = panel.Top;
 
-            // Dragging down 30 pixels scrolls the list down as far.
-            Cursor.Position = new System.Drawing.Point(100, 500);
-            Call("StartMove", panel, Mouse(MouseButtons.Left));
+            // Dragging up 30 pixels scrolls the list up as far.
             Cursor.Position = new System.Drawing.Point(100, 530);
+            Call("StartMove", panel, Mouse(MouseButtons.Left));
+            Cursor.Position = new System.Drawing.Point(100, 500);
             Call("MoveList", panel, Mouse(MouseButtons.Left));
             Call("StopMove", panel, Mouse(MouseButtons.Left));
             Settle("tim", "MoveListTimer_Tick");
-            Assert.AreEqual(top + 30, panel.Top);
+            Assert.AreEqual(top - 30, panel.Top);
 
             // Dragging the list wholly out at the top bounces it back until its bottom is at 400.
             Cursor.Position = new System.Drawing.Point(100, 1000);

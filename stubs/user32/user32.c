@@ -3,7 +3,9 @@
  * libuser32.so, which Mono loads for DllImport("user32.dll"). Windows' user32 is not here; this
  * does the same work on X11:
  * - SetClipboardViewer watches the X CLIPBOARD selection (XFixes selection notify) and posts
- *   WM_DRAWCLIPBOARD to the window at each change; it returns 0 as the next viewer.
+ *   WM_DRAWCLIPBOARD to the window once per change, as Windows does: a program may take the
+ *   selection several times for one copy (Mono once per format), so the post waits until no
+ *   further owner change has come for SETTLE_MS. It returns 0 as the next viewer.
  * - ChangeClipboardChain stops that watch.
  * - SendMessage to window 0 does nothing; to a window it posts the message. WM_NCLBUTTONDOWN with
  *   HTCAPTION moves the top-level window with the pointer until the button goes up.
@@ -22,6 +24,7 @@
 #define WM_NCLBUTTONDOWN 0xA1
 #define WM_DRAWCLIPBOARD 0x308
 #define HTCAPTION 2
+#define SETTLE_MS 100
 
 static volatile Window watched;
 
@@ -53,14 +56,22 @@ static void *watch_clipboard(void *arg)
                                    XFixesSetSelectionOwnerNotifyMask);
         XFlush(display);
         struct pollfd connection = { ConnectionNumber(display), POLLIN, 0 };
+        int changing = 0;
         while (watched == window) {
+            int changed = 0;
             while (XPending(display)) {
                 XEvent event;
                 XNextEvent(display, &event);
-                if (event.type == event_base + XFixesSelectionNotify && watched == window)
-                    post(display, window, WM_DRAWCLIPBOARD, 0, 0);
+                if (event.type == event_base + XFixesSelectionNotify)
+                    changed = 1;
             }
-            poll(&connection, 1, 200);
+            if (changed)
+                changing = 1;
+            else if (changing && watched == window) {
+                post(display, window, WM_DRAWCLIPBOARD, 0, 0);
+                changing = 0;
+            }
+            poll(&connection, 1, changing ? SETTLE_MS : 200);
         }
     }
     XCloseDisplay(display);
