@@ -107,6 +107,28 @@ namespace TestProject1
         }
 
         [TestMethod()]
+        public void SaveRefusedForSeparatorKeepsFileTest()
+        {
+            form.MakeNewNote(new NewNote("kept", new Size(210, 160), new Point(40, 50), Color.Red, Color.White, Color.Blue, Color.Green));
+            form.SaveButton.PerformClick();
+            OnlyNote().SetNote(new NewNote("not endl1995 this", new Size(210, 160), new Point(40, 50), Color.Red, Color.White, Color.Blue, Color.Green));
+            MessageLoop.Once(() => Application.OpenForms.Cast<Form>().Single(f => f.Modal).Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick());
+            form.SaveButton.PerformClick();
+            Assert.AreEqual(Settings.Default.ErrWriteFile, form.StatusLabel.Text);
+            CloseNotes();
+
+            form.LoadButton.PerformClick();
+            Assert.AreEqual("kept", OnlyNote().MainText());
+        }
+
+        [TestMethod()]
+        public void EncodePasswordTest()
+        {
+            // The first 20 hex digits of MD5("pw"), 8fe4c114...
+            Assert.AreEqual("8FE4C11451281C094A65", new SaveSql().EncodePassword("pw"));
+        }
+
+        [TestMethod()]
         public void CreateUserTwiceTest()
         {
             CreateUser(NewUserName(), "pw");

@@ -27,6 +27,10 @@ namespace StickTops {
         /// <returns>true on success, otherwise false</returns>
         public bool SaveToFile() {
             try {
+                string Data = FormsToString();
+                // An empty string is FormsToString's failure: the save file is left as it was.
+                if ( Data == "" )
+                    { return false; }
                 // FileMode.Create empties an existing save file first, so the file holds only the
                 // notes written now.
                 FileStream fs = new FileStream( Application.StartupPath +
@@ -34,8 +38,7 @@ namespace StickTops {
                                     FileAccess.ReadWrite );
                 // This encoding must match the Encoding.Unicode reader in LoadFromFile, or the
                 // <START> check there fails.
-                byte[] encodedBytes = Encoding.Unicode.GetBytes(
-                                          FormsToString() );
+                byte[] encodedBytes = Encoding.Unicode.GetBytes( Data );
                 fs.Write( encodedBytes, 0, encodedBytes.Length );
                 fs.Flush();
                 fs.Dispose();

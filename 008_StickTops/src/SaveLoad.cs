@@ -14,8 +14,7 @@ namespace StickTops
         protected static Logger log = NLog.LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// Returns an empty string on any failure, so callers cannot tell a failure apart from
-        /// having no data.
+        /// Returns an empty string on any failure; with no notes to save it returns "<START><0><END>".
         /// </summary>
         protected string FormsToString()
         {
@@ -73,10 +72,9 @@ namespace StickTops
                 {
                     // create Form
                     string MainText = LoadingString.Substring(0, LoadingString.IndexOf("endl1995"));
-                    // Skips the 8-character "endl1995" separator and takes everything up to
-                    // "<NEXT>". This assumes the note text never contains "<NEXT>", since IndexOf
-                    // finds the first occurrence.
-                    string TempStr = LoadingString.Substring(LoadingString.IndexOf("endl1995") + 8, LoadingString.IndexOf("<NEXT>") - LoadingString.IndexOf("endl1995") - 8);
+                    // Skips the 8-character "endl1995" separator and takes everything up to the
+                    // first "<NEXT>" after it, so a note text may hold "<NEXT>" itself.
+                    string TempStr = LoadingString.Substring(LoadingString.IndexOf("endl1995") + 8, LoadingString.IndexOf("<NEXT>", LoadingString.IndexOf("endl1995")) - LoadingString.IndexOf("endl1995") - 8);
                     string[] Values = TempStr.Split(',');
                     Size SizeForm = new Size(int.Parse(Values[0]), int.Parse(Values[1]));
                     Point PointForm = new Point(int.Parse(Values[2]), int.Parse(Values[3]));
@@ -107,7 +105,7 @@ namespace StickTops
                     MainForm.Instance.MakeNewNote(newNoteToCreate);
 
                     // remove this note
-                    LoadingString = LoadingString.Substring(LoadingString.IndexOf("<NEXT>") + 6);
+                    LoadingString = LoadingString.Substring(LoadingString.IndexOf("<NEXT>", LoadingString.IndexOf("endl1995")) + 6);
                 }
             }
             catch (Exception ex)
@@ -129,13 +127,17 @@ namespace StickTops
         {
             try
             {
+                string Data = FormsToString();
+                // An empty string is FormsToString's failure: the save file is left as it was.
+                if (Data == "")
+                    return false;
                 // The path is joined with no separator, so the file name is appended directly to
                 // the startup folder's name.
                 FileStream fstream = new FileStream(Application.StartupPath+@"StickNotesSaving.txt", FileMode.Create, FileAccess.ReadWrite);
                 // The file is UTF-16 and has to be read back with the same encoding, as
                 // LoadFromFile does.
                 System.Text.Encoding enc = System.Text.Encoding.Unicode;
-                Byte[] buffer = enc.GetBytes(FormsToString());
+                Byte[] buffer = enc.GetBytes(Data);
                 fstream.Write(buffer, 0, buffer.Length);
                 fstream.Flush();
                 fstream.Dispose();

@@ -45,6 +45,9 @@ namespace StickTops
                 try
                 {
             Stick = FormsToString();
+                    // An empty string is FormsToString's failure; writing it would erase the saved notes.
+                    if (Stick == "")
+                        return false;
                     SQLQuery = "UPDATE users SET sticktop=@sticktop WHERE username=@username";
 
                     if (Conn.State != System.Data.ConnectionState.Open)
@@ -214,6 +217,10 @@ namespace StickTops
                     state = LogInState.OtherError; 
                     return false;
                 }
+                finally
+                {
+                    Conn.Close();
+                }
             
             return true;
         }
@@ -229,7 +236,7 @@ namespace StickTops
             originalBytes = ASCIIEncoding.Default.GetBytes(originalPassword);
             encodedBytes = md5.ComputeHash(originalBytes);
             String StringResult = BitConverter.ToString(encodedBytes);
-            StringResult.Replace("-", string.Empty);
+            StringResult = StringResult.Replace("-", string.Empty);
             
             if (StringResult.Length > 20)
                 StringResult = StringResult.Substring(0, 20);
