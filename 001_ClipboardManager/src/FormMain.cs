@@ -559,6 +559,8 @@ namespace ClipboardManager
                 IsMoving = true;
                 NativeMethods.ReleaseCapture();
                 NativeMethods.SendMessage(Handle, 0xA1, 0x2, 0);
+                // The move ends when SendMessage returns, with the button up.
+                IsMoving = false;
             }
         }
 	}

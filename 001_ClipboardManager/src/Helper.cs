@@ -63,7 +63,9 @@ namespace ClipboardManager
 			RichTextBox rtb = new RichTextBox();
 			rtb.Text = text;
 			
-			return rtb.Rtf;
+			string ret = rtb.Rtf;
+			rtb.Dispose();
+			return ret;
 		}
 
 		// simple wrapper
@@ -89,10 +91,10 @@ namespace ClipboardManager
 			RichTextBox rtb = new RichTextBox ();
 			rtb.Rtf = text;
 
-			// The loop runs only while the first match is past index 0; leading breaks are left to
-			// the strip loop below.
+			// Double breaks collapse wherever they are, a leading one too; the strip loop below
+			// removes what leads.
 			int i = rtb.Text.IndexOf ("\n\n");
-			while (i > 0)
+			while (i >= 0)
 			{
 				rtb.Select (i, 2);
 				rtb.SelectedText = "\n";
@@ -100,7 +102,7 @@ namespace ClipboardManager
 			}
 			
 			i = rtb.Text.IndexOf ("\r\n");
-			while (i > 0)
+			while (i >= 0)
 			{
 				rtb.Select (i, 2);
 				rtb.SelectedText = "\n";
@@ -110,7 +112,7 @@ namespace ClipboardManager
 			// Each pass turns three spaces into two, so runs shrink to two spaces; 5 becomes 4,
 			// then 3, then 2.
 			i = rtb.Text.IndexOf ("   ");
-			while (i > 0)
+			while (i >= 0)
 			{
 				rtb.Select (i, 2);
 				rtb.SelectedText = " ";
@@ -130,8 +132,9 @@ namespace ClipboardManager
 			}
 
 			rtb.SelectAll ();
-			// Sizes outside 8 to 14 are all set to 14, including those below 8.
-			if (rtb.SelectionFont.Size > sMaxFontSize || rtb.SelectionFont.Size < sMinFontSize)
+			// Sizes outside 8 to 14 are all set to 14, including those below 8. Mixed fonts give no
+			// SelectionFont and are left as they are.
+			if (rtb.SelectionFont != null && (rtb.SelectionFont.Size > sMaxFontSize || rtb.SelectionFont.Size < sMinFontSize))
 			{
 				rtb.SelectionFont = new Font (rtb.SelectionFont.Name,
 				                              sMaxFontSize,

@@ -42,6 +42,7 @@ namespace ClipboardManager
 			
 			stopWatch.Restart ();
 			LogName = name;
+			IsHandled = false;
 		}
 		
 	}

@@ -184,6 +184,10 @@ namespace TestProject1
             Assert.AreSame(MainClass.Menu1, menu.Image);
             Call("MainMenu_MouseMove", menu, Mouse(MouseButtons.None, 30));
             Assert.AreSame(MainClass.Menu2, menu.Image);
+            // A move (its button already up here) leaves the menu free to close when left.
+            Call("MainMenu_MouseDown", menu, Mouse(MouseButtons.Left, 30));
+            Call("MainMenu_MouseLeave", menu, EventArgs.Empty);
+            Assert.AreSame(MainClass.Menu0, menu.Image);
 
             Call("MainMenu_MouseMove", menu, Mouse(MouseButtons.None, 60));
             Assert.AreSame(MainClass.Menu3, menu.Image);
