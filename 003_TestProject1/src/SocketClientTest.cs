@@ -3,6 +3,9 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -72,6 +75,44 @@ namespace TestProject1
                 finally
                 {
                     serverProcess.Kill();
+                }
+            }
+        }
+
+        [TestMethod()]
+        public void ReplyInSeveralSegmentsTest()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 33012);
+            listener.Start();
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    stream.Read(new byte[9], 0, 9); // "0005hello"
+                    foreach (string part in new[] { "00", "05hel", "lo" })
+                    {
+                        Thread.Sleep(200);
+                        stream.Write(Encoding.ASCII.GetBytes(part), 0, part.Length);
+                    }
+                    stream.Read(new byte[1], 0, 1); // until the client closes first, so the port is free at once
+                }
+            });
+            server.Start();
+            using (Form1 form = ShownForm())
+            {
+                try
+                {
+                    form.Button2.PerformClick();
+                    form.TextBox1.Text = "hello";
+                    form.Button1.PerformClick();
+                    StringAssert.Contains(form.TextBox3.Text, "Data from Server : hello" + Environment.NewLine);
+                }
+                finally
+                {
+                    form.Button2.PerformClick();
+                    server.Join();
+                    listener.Stop();
                 }
             }
         }

@@ -39,12 +39,17 @@ namespace WindowsApplication1
                     // The reply uses the same framing: four ASCII digits giving the UTF-8 payload
                     // length. int.Parse throws on anything else, which lands in the catch and
                     // closes the connection.
-                    serverStream.Read(b, 0, 4);
+                    // A single Read may return fewer bytes than requested, so each part is read
+                    // until it is whole or the server closes; what a closed server left unread
+                    // stays zero-filled.
+                    int read = 0, n;
+                    while (read < 4 && (n = serverStream.Read(b, read, 4 - read)) > 0)
+                        read += n;
                     int size = int.Parse(Encoding.ASCII.GetString(b));
                     var buffer = new byte[size];
-                    // A single Read may return fewer bytes than requested; the unread tail stays
-                    // zero-filled.
-                    serverStream.Read(buffer, 0, size);
+                    read = 0;
+                    while (read < size && (n = serverStream.Read(buffer, read, size - read)) > 0)
+                        read += n;
                     returndata = ToText(buffer);
 
                     msg("Data from Server : " + returndata);
