@@ -166,6 +166,11 @@ namespace TestProject1
                     GameDriver.Key(form, Keys.C, false);
                     GameDriver.Mouse(form, "OnMouseMove", MouseButtons.None, game.CurrentMouse.X + 10, game.CurrentMouse.Y);
                 });
+                steps.Enqueue(form =>
+                {
+                    snapshot(form);
+                    GameDriver.Mouse(form, "OnMouseMove", MouseButtons.None, game.CurrentMouse.X, game.CurrentMouse.Y - 10);
+                });
                 steps.Enqueue(Press(Keys.Escape, snapshot));
                 GameDriver.Run(game, steps);
             }
@@ -181,6 +186,8 @@ namespace TestProject1
             GameDriver.AreNear(Vector3.Transform(facing, Matrix.CreateRotationY(MathHelper.ToRadians(2))), directions[7]); // Z: turn left
             GameDriver.AreNear(facing, directions[8]);                   // C: turn right
             GameDriver.AreNear(Vector3.Transform(facing, Matrix.CreateRotationY(MathHelper.ToRadians(-10))), directions[9]); // mouse 10 right
+            float up = MathHelper.ToRadians(10);
+            GameDriver.AreNear(directions[9] * (float)Math.Cos(up) + Vector3.Up * (float)Math.Sin(up), directions[10]); // mouse 10 up
         }
 
         [TestMethod()]
@@ -267,7 +274,7 @@ namespace TestProject1
                 }));
             }
             CollectionAssert.AreEqual(red.Select(c => new XnaColor(0b01111000, 0b00010100, 0b00010100, c.A)).ToList(), red);
-            CollectionAssert.AreEqual(green.Select(c => new XnaColor(0b00010100, 0b01100100, 0b00010100, c.A)).ToList(), green);
+            CollectionAssert.AreEqual(green.Select(c => new XnaColor(0b00010100, 0b01111000, 0b00010100, c.A)).ToList(), green);
             CollectionAssert.AreEqual(red.Select(c => c.A).ToList(), green.Select(c => c.A).ToList());
             Assert.AreEqual(255, red.Last().A);
         }

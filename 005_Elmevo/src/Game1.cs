@@ -168,9 +168,12 @@ namespace Elmevo
             if (CurrentMouse.Y != LastMouse.Y)
             {
                 int deltay;
+                // Moving the mouse up turns the view up, one degree a pixel, about the camera's
+                // right-hand axis.
                 deltay = LastMouse.Y - CurrentMouse.Y;
 
-                cameraDirection = Vector3.Cross(cameraDirection, cameraPosition);
+                cameraDirection = Vector3.Transform(cameraDirection,
+                    Matrix.CreateFromAxisAngle(Vector3.Normalize(Vector3.Cross(cameraDirection, cameraUp)), MathHelper.ToRadians(deltay)));
             }
         }
 

@@ -150,7 +150,7 @@ namespace MatrixXna
                     {
                         for (int c = 0; c < myColors.Count; c++)
                         {
-                            myColors[c] = new Color(0b00010100, 0b01100100, 0b00010100, myColors[c].A);
+                            myColors[c] = new Color(0b00010100, 0b01111000, 0b00010100, myColors[c].A);
                         }
                         IsRed = false;
                     }
@@ -211,14 +211,15 @@ namespace MatrixXna
 
         public void Draw(SpriteBatch spriteBatch)
         {
+            Pos.Y = StartPos;
             for (int c = 0; c < Game1.Linelength; c++)
             {
                 // Glyphs are picked by column X plus row, so X up to 1800 plus 29 rows stays
                 // inside the 1900 generated strings; a column placed past about 1870 would index
                 // out of range.
                 spriteBatch.DrawString(font, Game1.myNumbers[c + (int)this.Pos.X], this.Pos, Game1.myColors[c]);
-                // Pos.Y is left 600 below StartPos after drawing; Update resets it from StartPos
-                // every tick, so Draw must never run twice without an Update in between.
+                // Pos.Y is left 600 below StartPos after drawing; each Draw starts again from
+                // StartPos, so a second Draw with no Update between draws in the same place.
                 Pos.Y += 20;
             }
         }

@@ -56,6 +56,11 @@ namespace Microsoft.Xna.Framework
             return From(N.Vector3.Cross(a.ToNumerics(), b.ToNumerics()));
         }
 
+        public static Vector3 Normalize(Vector3 value)
+        {
+            return From(N.Vector3.Normalize(value.ToNumerics()));
+        }
+
         public static Vector3 Transform(Vector3 position, Matrix matrix)
         {
             return From(N.Vector3.Transform(position.ToNumerics(), matrix.Value));
@@ -86,6 +91,7 @@ namespace Microsoft.Xna.Framework
         public static Matrix CreateFromQuaternion(Quaternion quaternion) { return new Matrix(N.Matrix4x4.CreateFromQuaternion(quaternion.Value)); }
         public static Matrix CreateTranslation(Vector3 position) { return new Matrix(N.Matrix4x4.CreateTranslation(position.ToNumerics())); }
         public static Matrix CreateRotationY(float radians) { return new Matrix(N.Matrix4x4.CreateRotationY(radians)); }
+        public static Matrix CreateFromAxisAngle(Vector3 axis, float angle) { return new Matrix(N.Matrix4x4.CreateFromAxisAngle(axis.ToNumerics(), angle)); }
 
         public static Matrix CreateLookAt(Vector3 cameraPosition, Vector3 cameraTarget, Vector3 cameraUpVector)
         {
