@@ -75,6 +75,7 @@ namespace TestProject1
                 finally
                 {
                     serverProcess.Kill();
+                    serverProcess.WaitForExit();
                 }
             }
         }
