@@ -71,10 +71,11 @@ namespace StickTops
                 for (int i = 0; i < Length; i++)
                 {
                     // create Form
-                    string MainText = LoadingString.Substring(0, LoadingString.IndexOf("endl1995"));
+                    int Separator = LoadingString.IndexOf("endl1995");
+                    string MainText = LoadingString.Substring(0, Separator);
                     // Skips the 8-character "endl1995" separator and takes everything up to the
                     // first "<NEXT>" after it, so a note text may hold "<NEXT>" itself.
-                    string TempStr = LoadingString.Substring(LoadingString.IndexOf("endl1995") + 8, LoadingString.IndexOf("<NEXT>", LoadingString.IndexOf("endl1995")) - LoadingString.IndexOf("endl1995") - 8);
+                    string TempStr = LoadingString.Substring(Separator + 8, LoadingString.IndexOf("<NEXT>", Separator) - Separator - 8);
                     string[] Values = TempStr.Split(',');
                     Size SizeForm = new Size(int.Parse(Values[0]), int.Parse(Values[1]));
                     Point PointForm = new Point(int.Parse(Values[2]), int.Parse(Values[3]));
@@ -105,7 +106,7 @@ namespace StickTops
                     MainForm.Instance.MakeNewNote(newNoteToCreate);
 
                     // remove this note
-                    LoadingString = LoadingString.Substring(LoadingString.IndexOf("<NEXT>", LoadingString.IndexOf("endl1995")) + 6);
+                    LoadingString = LoadingString.Substring(LoadingString.IndexOf("<NEXT>", Separator) + 6);
                 }
             }
             catch (Exception ex)
