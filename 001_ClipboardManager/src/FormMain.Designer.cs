@@ -18,7 +18,7 @@ namespace ClipboardManager
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMain));
 			this.panel1 = new System.Windows.Forms.Panel();
-			this.tim = new System.Windows.Forms.Timer(this.components);
+			this.MoveListTimer = new System.Windows.Forms.Timer(this.components);
 			this.label1 = new System.Windows.Forms.Label();
 			this.Notify = new System.Windows.Forms.NotifyIcon(this.components);
 			this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -42,10 +42,10 @@ namespace ClipboardManager
 			this.panel1.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MoveList);
 			this.panel1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.StopMove);
 			// 
-			// tim
+			// MoveListTimer
 			// 
-			this.tim.Interval = 20;
-			this.tim.Tick += new System.EventHandler(this.MoveListTimer_Tick);
+			this.MoveListTimer.Interval = 20;
+			this.MoveListTimer.Tick += new System.EventHandler(this.MoveListTimer_Tick);
 			// 
 			// label1
 			// 
@@ -139,7 +139,7 @@ namespace ClipboardManager
 		}
 		
 		private System.Windows.Forms.Panel panel1;
-		private System.Windows.Forms.Timer tim;
+		private System.Windows.Forms.Timer MoveListTimer;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.NotifyIcon Notify;
 		private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;

@@ -155,7 +155,7 @@ namespace ClipboardManager
 			// timer slides the new entry into view.
 			this.panel1.Height += (height + sMargin);
 			this.PixelsToMove += (height + sMargin);
-			this.tim.Start();
+			this.MoveListTimer.Start();
 			
 			TextBox.Size = new Size(this.Width - sMargin * 2, height);
 			TextBox.Left = sMargin;
@@ -192,7 +192,7 @@ namespace ClipboardManager
 			
 			this.panel1.Height += height;
 			this.PixelsToMove += height;
-			this.tim.Start();
+			this.MoveListTimer.Start();
 			
 			PicBox.Image = image;
 			PicBox.Size = new Size(panel1.Width - sMargin * 2, height);
@@ -240,7 +240,7 @@ namespace ClipboardManager
 				// Dragging up gives a positive distance and scrolls the list up; dragging down
 				// scrolls it down.
 				this.PixelsToMove += mouseLastPos - Cursor.Position.Y;
-				this.tim.Start();
+				this.MoveListTimer.Start();
 				
 				mouseLastPos = Cursor.Position.Y;
 				this.Invalidate();
@@ -262,7 +262,7 @@ namespace ClipboardManager
 		void MoveListTimer_Tick(object sender, EventArgs e)
 		{
 			if (this.PixelsToMove == 0)
-				this.tim.Stop();
+				this.MoveListTimer.Stop();
 				
 			else if (PixelsToMove > 0)
 				MoveListUp();
@@ -276,7 +276,7 @@ namespace ClipboardManager
 			{
 				this.panel1.Top--;
 				PixelsToMove = 0;
-				this.tim.Stop();
+				this.MoveListTimer.Stop();
 			}
 			else if (PixelsToMove == 2)
 			{
@@ -324,7 +324,7 @@ namespace ClipboardManager
 			{
 				this.panel1.Top++;
 				PixelsToMove = 0;
-				this.tim.Stop();
+				this.MoveListTimer.Stop();
 			}
 			else if (PixelsToMove == -2)
 			{
@@ -349,9 +349,9 @@ namespace ClipboardManager
 			else
 			{
 				int i = PixelsToMove / 4;
-				// i - i - i is -i, which turns the negative quarter into a downward step; for
-				// example, -100 gives 25.
-				i = i-i-i;
+				// Negating turns the negative quarter into a downward step; for example, -100
+				// gives 25.
+				i = -i;
 				PixelsToMove += i;
 				this.panel1.Top += i;
 			}
@@ -361,7 +361,7 @@ namespace ClipboardManager
 			if (panel1.Top > 400)
 			{
 				IsMouseDown = false;
-				PixelsToMove = 400 + (panel1.Top - 400);
+				PixelsToMove = panel1.Top;
 			}
 		}
 		
@@ -435,7 +435,7 @@ namespace ClipboardManager
 			
 			if (!OpenMenu)
 			{
-				if (MainMenu.Location.Y == 0 - MainMenu.Height)
+				if (MainMenu.Location.Y == -MainMenu.Height)
 				{
 					MenuTimer.Stop();
 					return;

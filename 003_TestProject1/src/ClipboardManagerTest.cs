@@ -125,7 +125,7 @@ namespace TestProject1
             Assert.AreEqual("/etc/hosts" + Environment.NewLine + "/etc/passwd" + Environment.NewLine, Items().Last().DataString);
 
             // Each entry is added at the bottom and the list slides up by its height.
-            Settle("tim", "MoveListTimer_Tick");
+            Settle("MoveListTimer", "MoveListTimer_Tick");
             Assert.AreEqual(bottom, panel.Bottom);
             Assert.AreEqual(Items().Count, panel.Controls.Count);
         }
@@ -136,7 +136,7 @@ namespace TestProject1
             CopyText("one");
             CopyText("two");
             Panel panel = Get<Panel>("panel1");
-            Settle("tim", "MoveListTimer_Tick");
+            Settle("MoveListTimer", "MoveListTimer_Tick");
             int top = panel.Top;
 
             // Dragging up 30 pixels scrolls the list up as far.
@@ -145,7 +145,7 @@ namespace TestProject1
             Cursor.Position = new System.Drawing.Point(100, 500);
             Call("MoveList", panel, Mouse(MouseButtons.Left));
             Call("StopMove", panel, Mouse(MouseButtons.Left));
-            Settle("tim", "MoveListTimer_Tick");
+            Settle("MoveListTimer", "MoveListTimer_Tick");
             Assert.AreEqual(top - 30, panel.Top);
 
             // Dragging the list wholly out at the top bounces it back until its bottom is at 400.
@@ -153,7 +153,7 @@ namespace TestProject1
             Call("StartMove", panel, Mouse(MouseButtons.Left));
             Cursor.Position = new System.Drawing.Point(100, 1000 - panel.Bottom - 50);
             Call("MoveList", panel, Mouse(MouseButtons.Left));
-            Settle("tim", "MoveListTimer_Tick");
+            Settle("MoveListTimer", "MoveListTimer_Tick");
             Assert.AreEqual(400, panel.Bottom);
         }
 
