@@ -105,7 +105,7 @@ namespace WindowsApplication1
         private void Connect_Click(object sender, System.EventArgs e)
         {
             // The Connect button toggles: it connects when idle and disconnects otherwise.
-            if (clientSocket.Connected == false)
+            if (!clientSocket.Connected)
             {
                 try
                 {
@@ -169,7 +169,7 @@ namespace WindowsApplication1
             string size = count.ToString().PadLeft(4, '0');
             // Room for the four prefix bytes plus the payload; size.Length is used as the payload
             // offset, so both must agree.
-            var bytes = new byte[count + 3 + 1];
+            var bytes = new byte[count + 4];
             Encoding.ASCII.GetBytes(size, 0, size.Length, bytes, 0);
             System.Buffer.BlockCopy(text, 0, bytes, size.Length, count);
             return bytes;
