@@ -273,8 +273,8 @@ namespace TestProject1
                     form => { green = MatrixXna.Game1.myColors.ToList(); GameDriver.Key(form, Keys.C, false); game.Exit(); },
                 }));
             }
-            CollectionAssert.AreEqual(red.Select(c => new XnaColor(0b01111000, 0b00010100, 0b00010100, c.A)).ToList(), red);
-            CollectionAssert.AreEqual(green.Select(c => new XnaColor(0b00010100, 0b01111000, 0b00010100, c.A)).ToList(), green);
+            CollectionAssert.AreEqual(red.Select(c => new XnaColor(120, 20, 20, c.A)).ToList(), red);
+            CollectionAssert.AreEqual(green.Select(c => new XnaColor(20, 120, 20, c.A)).ToList(), green);
             CollectionAssert.AreEqual(red.Select(c => c.A).ToList(), green.Select(c => c.A).ToList());
             Assert.AreEqual(255, red.Last().A);
         }

@@ -60,8 +60,8 @@ namespace MatrixXna
             while (pos.X < 1800)
             {
                 pos.X = pos.X + rnd.Next(10, 50);
-                // The binary literal is 2000, giving starting Y values from -1000 to 999.
-                pos.Y = rnd.Next(0b0000011111010000) - 1000;
+                // Starting Y values run from -1000 to 999.
+                pos.Y = rnd.Next(2000) - 1000;
                 MatrixLine line = new MatrixLine(sf, pos);
                 Lines.Add(line);
             }
@@ -80,7 +80,7 @@ namespace MatrixXna
                 alpha = c * 17;
                 if (alpha > 255) alpha = 255;
                 
-                myColors.Add(new Color(0b00010100, 0b01111000, 0b00010100, (byte)alpha));
+                myColors.Add(new Color(20, 120, 20, (byte)alpha));
             }
         }
 
@@ -89,7 +89,7 @@ namespace MatrixXna
             Random rnd = new Random();
             for (int c = 0; c < 1900; c++)
             {
-                myNumbers.Add(char.ConvertFromUtf32(rnd.Next(0b100000, 0b1111100111)));
+                myNumbers.Add(char.ConvertFromUtf32(rnd.Next(32, 999)));
             }
         }
 
@@ -142,7 +142,7 @@ namespace MatrixXna
                         {
                             // Only the RGB channels change; each entry keeps its own alpha so the
                             // fade survives the colour switch.
-                            myColors[c] = new Color(0b01111000, 0b00010100, 0b00010100, myColors[c].A);
+                            myColors[c] = new Color(120, 20, 20, myColors[c].A);
                         }
                         IsRed = true;
                     }
@@ -150,7 +150,7 @@ namespace MatrixXna
                     {
                         for (int c = 0; c < myColors.Count; c++)
                         {
-                            myColors[c] = new Color(0b00010100, 0b01111000, 0b00010100, myColors[c].A);
+                            myColors[c] = new Color(20, 120, 20, myColors[c].A);
                         }
                         IsRed = false;
                     }
