@@ -186,8 +186,12 @@ namespace TestProject1
             GameDriver.AreNear(Vector3.Transform(facing, Matrix.CreateRotationY(MathHelper.ToRadians(2))), directions[7]); // Z: turn left
             GameDriver.AreNear(facing, directions[8]);                   // C: turn right
             GameDriver.AreNear(Vector3.Transform(facing, Matrix.CreateRotationY(MathHelper.ToRadians(-10))), directions[9]); // mouse 10 right
-            float up = MathHelper.ToRadians(10);
-            GameDriver.AreNear(directions[9] * (float)Math.Cos(up) + Vector3.Up * (float)Math.Sin(up), directions[10]); // mouse 10 up
+            // Mouse 10 up turns the view 10 degrees up in its own vertical plane, toward the upward
+            // unit vector square to it; the pointer's first moves may have left it tilted.
+            Vector3 d = directions[9];
+            float h = (float)Math.Sqrt(d.X * d.X + d.Z * d.Z), up = MathHelper.ToRadians(10);
+            Vector3 square = new Vector3(-d.X * d.Y / h, h, -d.Z * d.Y / h);
+            GameDriver.AreNear(d * (float)Math.Cos(up) + square * (float)Math.Sin(up), directions[10]);
         }
 
         [TestMethod()]
