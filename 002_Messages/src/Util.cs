@@ -20,10 +20,10 @@ namespace Messages
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
-                var Type = System.Type.GetType(typeName + ", " + assemblyName, false);
-                if (Type != null && (Type.Assembly == typeof(Util).Assembly || AllowedSystemTypes.Contains(Type)))
+                var type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (type != null && (type.Assembly == typeof(Util).Assembly || AllowedSystemTypes.Contains(type)))
                 {
-                    return Type;
+                    return type;
                 }
                 throw new System.Runtime.Serialization.SerializationException("Type not allowed: " + typeName);
             }
@@ -34,11 +34,11 @@ namespace Messages
         /// </summary>
         public static byte[] Serialize(object Object)
         {
-            using (var MemoryStream = new System.IO.MemoryStream())
+            using (var memoryStream = new System.IO.MemoryStream())
             {   
-                var BinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                BinaryFormatter.Serialize(MemoryStream, Object);
-                return MemoryStream.ToArray();
+                var binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                binaryFormatter.Serialize(memoryStream, Object);
+                return memoryStream.ToArray();
             }
         }
 
@@ -47,11 +47,11 @@ namespace Messages
         /// </summary>
         public static object Deserialize(byte[] binaryObject)
         {
-            using (var MemoryStream = new System.IO.MemoryStream(binaryObject)) 
+            using (var memoryStream = new System.IO.MemoryStream(binaryObject)) 
             {
-                var BinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                BinaryFormatter.Binder = new MessageBinder();
-                return BinaryFormatter.Deserialize(MemoryStream);
+                var binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                binaryFormatter.Binder = new MessageBinder();
+                return binaryFormatter.Deserialize(memoryStream);
             }
         }
     }
