@@ -171,7 +171,7 @@ namespace StickTops
         public bool CreateUser(String username, String password)
         {
             string md5;
-            object ObjRetursn;
+            object ObjReturn;
                 try
                 {
                     md5 = EncodePassword(password);
@@ -182,9 +182,9 @@ namespace StickTops
                     MySqlCommand MyCommand = new MySqlCommand("SELECT id FROM users WHERE username=@username", Conn);
                     MyCommand.Parameters.AddWithValue("@username", username ?? string.Empty);
                     
-                    ObjRetursn = MyCommand.ExecuteScalar();
+                    ObjReturn = MyCommand.ExecuteScalar();
 
-                    if (ObjRetursn != null)
+                    if (ObjReturn != null)
                     {
                         state = LogInState.UserExists;
                         message = "The User does already exist";
